@@ -6,6 +6,8 @@ namespace GalriMex.Platform.FluentPropertyValidator
 {
     /// <summary>
     /// Interface for FluentPropertyValidator
+    /// Validates one value for one property of T. The instanceForContext overloads supply the
+    /// owning object to rules that need it.
     /// </summary>
     /// <typeparam name="T"></typeparam>
     public interface IFluentPropertyValidator<T>

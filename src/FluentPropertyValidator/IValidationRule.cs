@@ -17,6 +17,13 @@ namespace GalriMex.Platform.FluentPropertyValidator
     }
 
     /// <summary>
+    /// A validation rule for a member of T.
+    /// </summary>
+    public interface IValidationRule<T> : IValidationRule
+    {
+    }
+
+    /// <summary>
     /// Defines a validation rule for an individual property.
     /// </summary>
     public interface IValidationRule<T, TProperty> : IValidationRule<T>, IValidationRule
