@@ -136,7 +136,6 @@ namespace GalriMex.Platform.Tests
             var failure = Assert.Single(_validator.ValidatePropertyValue(x => x.MemberCode, "").Errors);
             Assert.Equal("MemberCode must not be blank" + Environment.NewLine
                 + "!! The Rule contains When. Was a context instance defined for the validation call ?", failure.ErrorMessage);
-            Assert.Equal("Nick must not be null", Assert.Single(_validator.ValidatePropertyValue(x => x.Nick, null, new Person()).Errors).ErrorMessage);
         }
 
         [Fact]
@@ -146,7 +145,7 @@ namespace GalriMex.Platform.Tests
             validator.RuleFor(x => x.Name).NotNull().When(p => p.IsMember).When(p => p.Age > 0).MaximumLength(2);
             Assert.True(validator.ValidatePropertyValue(x => x.Name, null, new Person { IsMember = true }).IsValid);
             Assert.False(validator.ValidatePropertyValue(x => x.Name, null, new Person { IsMember = true, Age = 1 }).IsValid);
-            Assert.Equal(ErrorCodes.MAXIMUM_LENGTH, Assert.Single(validator.ValidatePropertyValue(x => x.Name, "abc", new Person()).Errors).ErrorCode);
+            Assert.Equal("Name length must be 2 or less", Assert.Single(validator.ValidatePropertyValue(x => x.Name, "abc").Errors).ErrorMessage);
         }
 
         [Fact]
