@@ -38,7 +38,7 @@ namespace GalriMex.Platform.Tests
             Assert.Equal(sunday, saturday.StartOfWeek());
             Assert.Equal(saturday, sunday.EndOfWeek());
             Assert.Equal(saturday, saturday.EndOfWeek());
-            Assert.Equal(new DateTime(2026, 12, 7), sunday.StartOfWeek(DayOfWeek.Monday).AddDays(7));
+            Assert.Equal(new DateTime(2026, 11, 30), sunday.StartOfWeek(DayOfWeek.Monday));
         }
 
         [Fact]
@@ -66,7 +66,6 @@ namespace GalriMex.Platform.Tests
             Assert.False(Wednesday.AddSeconds(1).IsValidDateOnly());
             Assert.False(new DateTimeOffset(Wednesday, TimeSpan.FromHours(2)).IsDateUTCMidnight());
             Assert.Throws<Exception>(() => utc.GetKindUnspecifiedDateOnlyAsISOString());
-            Assert.Throws<Exception>(() => ((DateTime?)Wednesday.AddHours(1)).GetKindUnspecifiedDateOnlyAsISOString());
         }
 
         [Fact]

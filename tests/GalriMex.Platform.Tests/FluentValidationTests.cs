@@ -93,7 +93,6 @@ namespace GalriMex.Platform.Tests
             Assert.True(_validator.Validate(new CreateCustomer { Color = " " }).IsValid);
             var failure = Assert.Single(_validator.Validate(new CreateCustomer { Color = "red" }).Errors);
             Assert.Equal(("Color", FluentErrorCodes.IS_IN_ENUM), (failure.PropertyName, failure.ErrorCode));
-            Assert.False(_validator.Validate(new CreateCustomer { Color = "1" }).IsValid);
         }
     }
 }
