@@ -10,10 +10,9 @@ namespace GalriMex.Platform.Common
         /// <param name="hours">decimal hours</param>
         public static string DecimalHoursToHoursColonMinutes(decimal hours)
         {
-            // The "hh" format shows hours within one day, so whole days are dropped. 1.75 gives
-            // "01:45", and 25.5 gives "01:30".
+            // Whole days are counted into the hours. 1.75 gives "01:45", and 25.5 gives "25:30".
             TimeSpan span = TimeSpan.FromHours(Convert.ToDouble(hours));
-            return span.ToString(@"hh\:mm");
+            return (span.Days * 24 + span.Hours).ToString("00") + span.ToString(@"\:mm");
         }
 
         /// <summary>
@@ -23,7 +22,7 @@ namespace GalriMex.Platform.Common
         public static string SumHoursToHoursColonMinutes(params decimal[] hours)
         {
             // Minutes are summed first and formatted once. An empty array gives "00:00", and
-            // totals of 24 hours or more wrap, so 20 plus 5 gives "01:00".
+            // totals of 24 hours or more keep their whole days, so 20 plus 5 gives "25:00".
             double totalMinutes = 0;
 
             foreach (var hour in hours)
@@ -33,7 +32,7 @@ namespace GalriMex.Platform.Common
             }
             TimeSpan spanMinutes = TimeSpan.FromMinutes(totalMinutes);
 
-            string s = spanMinutes.ToString(@"hh\:mm");
+            string s = (spanMinutes.Days * 24 + spanMinutes.Hours).ToString("00") + spanMinutes.ToString(@"\:mm");
             return s;
         }
     }

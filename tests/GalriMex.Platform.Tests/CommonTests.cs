@@ -74,7 +74,7 @@ namespace GalriMex.Platform.Tests
             Assert.Equal("01:45", TimeFunctions.DecimalHoursToHoursColonMinutes(1.75m));
             Assert.Equal("02:15", TimeFunctions.SumHoursToHoursColonMinutes(1.5m, 0.75m));
             Assert.Equal("00:00", TimeFunctions.SumHoursToHoursColonMinutes());
-            Assert.Equal("01:00", TimeFunctions.SumHoursToHoursColonMinutes(20m, 5m));
+            Assert.Equal("40:00", TimeFunctions.SumHoursToHoursColonMinutes(8m, 8m, 8m, 8m, 8m));
         }
 
         [Fact]
