@@ -13,7 +13,7 @@ namespace GalriMex.Platform.FluentPropertyValidator
         /// <summary>
         /// ErrorCode
         /// </summary>
-        public ErrorCodes ErrorCode { get; }
+        public ErrorCodes ErrorCode { get; protected set; }
 
         /// <summary>
         /// Validate

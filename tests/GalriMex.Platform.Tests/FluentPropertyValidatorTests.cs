@@ -9,6 +9,9 @@ namespace GalriMex.Platform.Tests
     [Flags]
     public enum Access { Read = 1, Write = 2, Delete = 4 }
 
+    [Flags]
+    public enum Bits : ulong { Low = 1, High = 1UL << 63 }
+
     public class Person
     {
         public string Name { get; set; }
@@ -18,6 +21,7 @@ namespace GalriMex.Platform.Tests
         public int? Score { get; set; }
         public Color Color { get; set; }
         public Access Access { get; set; }
+        public Bits Bits { get; set; }
         public bool IsMember { get; set; }
         public string MemberCode { get; set; }
     }
@@ -35,12 +39,15 @@ namespace GalriMex.Platform.Tests
             RuleFor(x => x.Score).GreaterThanOrEqualTo(0).LessThanOrEqualTo(10);
             RuleFor(x => x.Color).IsInEnum();
             RuleFor(x => x.Access).IsInEnum();
+            RuleFor(x => x.Bits).IsInEnum();
             RuleFor(x => x.MemberCode).NotEmpty().When(p => p.IsMember);
         }
     }
 
     public class EvenValidator : PropertyValidator<Person, int>
     {
+        public EvenValidator() => ErrorCode = ErrorCodes.PREDICATE;
+
         public override bool IsValid(int value) => value % 2 == 0;
 
         protected override string GetDefaultMessageTemplate(ErrorCodes errorCode) => "{PropertyName} must be even";
@@ -125,6 +132,7 @@ namespace GalriMex.Platform.Tests
             Assert.True(_validator.ValidatePropertyValue(x => x.Access, Access.Read | Access.Delete).IsValid);
             Assert.Equal(ErrorCodes.IS_IN_ENUM, Assert.Single(_validator.ValidatePropertyValue(x => x.Access, Access.Read | (Access)8).Errors).ErrorCode);
             Assert.False(_validator.ValidatePropertyValue(x => x.Access, (Access)0).IsValid);
+            Assert.True(_validator.ValidatePropertyValue(x => x.Bits, Bits.Low | Bits.High).IsValid);
         }
 
         [Fact]
@@ -199,7 +207,7 @@ namespace GalriMex.Platform.Tests
             var validator = new OwnRulesValidator();
             Assert.True(validator.ValidatePropertyValue(x => x.Age, 4).IsValid);
             var odd = Assert.Single(validator.ValidatePropertyValue(x => x.Age, 3).Errors);
-            Assert.Equal((ErrorCodes.UNSPECIFIED, "Age must be even"), (odd.ErrorCode, odd.ErrorMessage));
+            Assert.Equal((ErrorCodes.PREDICATE, "Age must be even"), (odd.ErrorCode, odd.ErrorMessage));
             var spaced = Assert.Single(validator.ValidatePropertyValue(x => x.Name, "A B").Errors);
             Assert.Equal((ErrorCodes.PREDICATE, "Name holds a space"), (spaced.ErrorCode, spaced.ErrorMessage));
         }

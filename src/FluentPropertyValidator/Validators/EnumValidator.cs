@@ -91,7 +91,8 @@ namespace GalriMex.Platform.FluentPropertyValidator.Validators
             long covered = 0;
             foreach (var enumValue in Enum.GetValues(enumType))
             {
-                var enumLongValue = Convert.ToInt64(enumValue);
+                // UInt64 members above long.MaxValue keep their bit pattern, as the value does.
+                var enumLongValue = Convert.GetTypeCode(enumValue) == TypeCode.UInt64 ? (long)Convert.ToUInt64(enumValue) : Convert.ToInt64(enumValue);
                 bool flagIsPartiallyDefined = (enumLongValue & value) == enumLongValue;
                 if (flagIsPartiallyDefined == false)
                 {
