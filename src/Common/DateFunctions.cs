@@ -107,7 +107,7 @@ namespace GalriMex.Platform.Common
             // After ToUniversalTime the offset is always zero, so only the UTC time of day
             // decides. 00:00 at +02:00 is 22:00 UTC and fails.
             DateTimeOffset dtAdjusted = dt.ToUniversalTime();
-            return dtAdjusted.TimeOfDay == TimeSpan.Zero && dtAdjusted.Offset == TimeSpan.FromHours(0);
+            return dtAdjusted.TimeOfDay == TimeSpan.Zero && dtAdjusted.Offset == TimeSpan.Zero;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace GalriMex.Platform.Common
         {
             // Whole days are counted into the hours. 1.75 gives "01:45", and 25.5 gives "25:30".
             TimeSpan span = TimeSpan.FromHours(Convert.ToDouble(hours));
-            return (span.Days * 24 + span.Hours).ToString("00") + span.ToString(@"\:mm");
+            return (span.Days * TimeSpan.HoursPerDay + span.Hours).ToString("00") + span.ToString(@"\:mm");
         }
 
         /// <summary>
@@ -32,8 +32,7 @@ namespace GalriMex.Platform.Common
             }
             TimeSpan spanMinutes = TimeSpan.FromMinutes(totalMinutes);
 
-            string s = (spanMinutes.Days * 24 + spanMinutes.Hours).ToString("00") + spanMinutes.ToString(@"\:mm");
-            return s;
+            return (spanMinutes.Days * TimeSpan.HoursPerDay + spanMinutes.Hours).ToString("00") + spanMinutes.ToString(@"\:mm");
         }
     }
 }

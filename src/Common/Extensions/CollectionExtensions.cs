@@ -13,8 +13,7 @@ namespace GalriMex.Platform.Common.Extensions
             // Each element gets one random key and is ordered by it. The result is a new list and
             // the source is left unchanged.
             Random rng = new Random();
-            List<T> shuffledList = collection.OrderBy(a => rng.Next()).ToList();
-            return shuffledList;
+            return collection.OrderBy(a => rng.Next()).ToList();
         }
 
         public static IEnumerable<T> OrderByNatural<T>(this IEnumerable<T> items, Func<T, string> selector, StringComparer stringComparer = null)

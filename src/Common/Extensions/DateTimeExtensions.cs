@@ -14,7 +14,7 @@ namespace GalriMex.Platform.Common.Extensions
         {
             // Keeps the calendar date as seen in the value's own offset and then sets midnight at
             // offset zero, so the instant changes unless the value was already UTC midnight.
-            return new DateTimeOffset(dt.Year, dt.Month, dt.Day, 0, 0, 0, TimeSpan.FromHours(0));
+            return new DateTimeOffset(dt.Year, dt.Month, dt.Day, 0, 0, 0, TimeSpan.Zero);
         }
 
         public static string GetKindUnspecifiedDateOnlyAsISOString(this DateTime dt)
@@ -37,7 +37,7 @@ namespace GalriMex.Platform.Common.Extensions
             // A null input returns null.
             if (dt != null)
             {
-                ret = (dt).Value.GetKindUnspecifiedDateOnlyAsISOString();
+                ret = dt.Value.GetKindUnspecifiedDateOnlyAsISOString();
             }
 
             return ret;
