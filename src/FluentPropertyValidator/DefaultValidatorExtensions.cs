@@ -208,10 +208,10 @@ namespace GalriMex.Platform.FluentPropertyValidator
             var component = new RuleComponentForNullableStruct<T, TProperty> (validator);
             // The cast requires the builder to be a RuleBuilder. Any other IRuleBuilder
             // implementation throws InvalidCastException here.
-            var value = (RuleBuilder<T, TProperty?>) ruleBuilder;
-            value.AddComponent (component);
+            var builder = (RuleBuilder<T, TProperty?>) ruleBuilder;
+            builder.AddComponent (component);
             // Returns the same builder so calls can chain.
-            return value;
+            return builder;
         }
 
 

@@ -81,9 +81,9 @@ namespace GalriMex.Platform.FluentPropertyValidator
                 {
                     // GetMember strips a cast, so x => (long)x.Age finds the rules for an int Age.
                     // The type test then fails and this throws.
-                    if (rule is IValidationRule<T, TProperty> newRule)
+                    if (rule is IValidationRule<T, TProperty> typedRule)
                     {
-                        newRule.Validate (context, valueToValidate);
+                        typedRule.Validate (context, valueToValidate);
                     }
                     else
                         throw new Exception ("FluentPropertyValidator internal inconsistency");

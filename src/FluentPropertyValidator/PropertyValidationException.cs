@@ -21,8 +21,7 @@ namespace GalriMex.Platform.FluentPropertyValidator
         public PropertyValidationException (IEnumerable<PropertyValidationFailure> errors)
             : base (BuildErrorMessage (errors))
         {
-            // Stored as passed. FluentPropertyValidationException's FailuresList enumerates this
-            // sequence again on every read.
+            // Stored as passed. FailuresList enumerates this sequence again on every read.
             Errors = errors;
         }
 
@@ -30,8 +29,8 @@ namespace GalriMex.Platform.FluentPropertyValidator
         {
             // Each failure starts with a new line. Example: failures on Name and Age give
             // "Validation failed: ", then "\n -- Name: msg" and "\n -- Age: msg".
-            var arr = errors.Select (x => (string)$"{Environment.NewLine} -- {x.PropertyName}: {x.ErrorMessage}");
-            return "Validation failed: " + string.Join (string.Empty, arr);
+            var failureLines = errors.Select (x => $"{Environment.NewLine} -- {x.PropertyName}: {x.ErrorMessage}");
+            return "Validation failed: " + string.Join (string.Empty, failureLines);
         }
 
         /// <summary>
@@ -47,7 +46,7 @@ namespace GalriMex.Platform.FluentPropertyValidator
                 // not before the header.
                 var result = new List<string> { "Validation failures in the exception:" };
                 result.AddRange (
-                    Errors.Select (x => (string)$"property <{x.PropertyName}>: failure code <{x.ErrorCode}>")
+                    Errors.Select (x => $"property <{x.PropertyName}>: failure code <{x.ErrorCode}>")
                 );
 
                 // Example: one NOT_EMPTY failure on Name gives the header, a new line, then " -

@@ -37,12 +37,9 @@ namespace GalriMex.Platform.FluentPropertyValidator
 
             // A message from WithMessage wins, then the validator's default template, then a
             // generic text naming the value and property.
-            string? errorMessage =
-                    _errorMessage ??
+            return _errorMessage ??
                     this._propertyValidator.GetDefaultMessageTemplate (ErrorCode) ??
                     $"Validation of value {valueToValidate} for property {context.CurrentlyValidatedPropertyName} failed";
-
-            return errorMessage;
         }
 
         public void SetErrorMessage (string errorMessage)

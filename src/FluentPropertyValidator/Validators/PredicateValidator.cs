@@ -16,9 +16,7 @@ namespace GalriMex.Platform.FluentPropertyValidator.Validators
 
         public bool IsValid(TProperty value)
         {
-            TProperty propertyValue = value;
-
-            if (!_predicate(propertyValue))
+            if (!_predicate(value))
             {
                 return false;
             }
