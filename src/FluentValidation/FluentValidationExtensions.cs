@@ -71,7 +71,7 @@ namespace FluentValidation
             // way on both sides. UNSPECIFIED gives an empty code. A code with no case here returns
             // a descriptive text instead of throwing, so each new ErrorCodes member needs its own
             // line.
-            string retValue = errorCode switch
+            return errorCode switch
             {
                 ErrorCodes.GREATER_THAN_OR_EQUAL => FluentValidation.TestHelper.FluentErrorCodes.GREATER_THAN_OR_EQUAL,
                 ErrorCodes.LESS_THAN_OR_EQUAL => FluentValidation.TestHelper.FluentErrorCodes.LESS_THAN_OR_EQUAL,
@@ -85,8 +85,6 @@ namespace FluentValidation
                 ErrorCodes.UNSPECIFIED => string.Empty,
                 _ => $"Translation for validation error code {errorCode} not defined"
             };
-
-            return retValue;
         }
     }
 }
